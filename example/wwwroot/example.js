@@ -1,0 +1,1 @@
+document.getElementById('scripted').textContent = 'Set by the loaded script';
