@@ -24,7 +24,8 @@ public class Messenger : IMessenger {
         }
         return new Subscription(() => {
             lock (_lock) {
-                if (_handlers[topic].Remove(handler) && _handlers[topic].Count == 0)
+                var list = _handlers[topic];
+                if (list.Remove(handler) && list.Count == 0)
                     _handlers.Remove(topic);
             }
         });

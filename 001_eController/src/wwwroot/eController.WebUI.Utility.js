@@ -37,8 +37,9 @@
         }
 
         loaded.add(data);
+        const isUrl = type === 0 || type === 3;
         return new Promise((resolve, reject) => {
-            if (type === 0 || type === 3) {
+            if (isUrl) {
                 element.onload = () => resolve(true);
                 element.onerror = () => {
                     loaded.delete(data);
@@ -47,7 +48,7 @@
                 };
             }
             document.head.appendChild(element);
-            if (type !== 0 && type !== 3)
+            if (!isUrl)
                 resolve(true);
         });
     };
