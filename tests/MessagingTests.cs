@@ -56,7 +56,7 @@ public class MessagingTests {
         Assert.Equal((UiMessageLevel.Warning, "ho", "Page", true), (copy.Level, copy.Message, copy.Source, copy.InDialogBox));
         Assert.Equal(UiMessageLevel.Error, UiMessage.Error("x").Level);
         Assert.Equal(UiMessageLevel.Warning, UiMessage.Warning("x").Level);
-        Assert.Equal("2026.01.02 03:04:05.006\t --> \t[Warning]\t[Page]\tho", copy.ToString());
+        Assert.Equal("2026.01.02 15:04:05.006\t --> \t[Warning]\t[Page]\tho", copy.ToString());
         Assert.EndsWith("\t[Information]\t[]\thi", info.ToString());
         Assert.Equal("Int32", info.RaisedIn((object)1).Source);
     }

@@ -43,5 +43,5 @@ public record UiMessage {
     /// Tab-separated time, level in brackets, source in brackets and text; a null Source shows as
     /// [].
     /// </summary>
-    public override string ToString() => $"{EventTime:yyyy.MM.dd hh:mm:ss.fff}\t --> \t[{Level}]\t[{Source}]\t{Message}";
+    public override string ToString() => $"{EventTime:yyyy.MM.dd HH:mm:ss.fff}\t --> \t[{Level}]\t[{Source}]\t{Message}";
 }
