@@ -32,10 +32,12 @@ public class WebLoaderTests : BunitContext {
     public async Task Only_relative_urls_get_the_content_prefix_and_raw_loads_pass_as_given() {
         await Loader.LoadContentAsync("/js/b.js", ContentType.ScriptUrl);
         await Loader.LoadContentAsync("_content/Other/c.css", ContentType.CssUrl);
+        await Loader.LoadContentAsync("https://cdn.example/f.js", ContentType.ScriptUrl);
+        await Loader.LoadContentAsync("data:text/css,p{}", ContentType.CssUrl);
         await Loader.LoadContentAsync("d.js", ContentType.ScriptCode);
         await Loader.LoadContentRawAsync("e.js", ContentType.ScriptUrl);
 
-        Assert.Equal([("/js/b.js", 0), ("_content/Other/c.css", 3), ("d.js", 1), ("e.js", 0)], Loaded);
+        Assert.Equal([("/js/b.js", 0), ("_content/Other/c.css", 3), ("https://cdn.example/f.js", 0), ("data:text/css,p{}", 3), ("d.js", 1), ("e.js", 0)], Loaded);
     }
 
     [Fact]

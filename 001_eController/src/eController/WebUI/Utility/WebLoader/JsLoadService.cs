@@ -54,6 +54,7 @@ internal class JsLoadService<TMarker>(ILogger<JsLoadService<TMarker>> logger, IJ
         // Only URL types are rewritten; inline code passes through unchanged. Strings starting
         // with "_content" or "/" are kept as given, so "/js/a.js" stays site-rooted. For assembly
         // My.Lib, "js/a.js" becomes "_content/My.Lib/js/a.js".
+        // Absolute URLs with a scheme ("https:", "data:") are kept as given too.
         if (type is ContentType.ScriptUrl or ContentType.CssUrl)
         {
             // Automatically add base path for JavaScript URLs
@@ -64,7 +65,7 @@ internal class JsLoadService<TMarker>(ILogger<JsLoadService<TMarker>> logger, IJ
             // Full path: "/_content/Some.Razor.Project/img/logo.png" (with leading slash, also supported)
             // URL: "https://site.example/_content/Some.Razor.Project/img/logo.png"
 
-            if (!data.StartsWith("_content") && !data.StartsWith('/'))
+            if (!data.StartsWith("_content") && !data.StartsWith('/') && !Uri.TryCreate(data, UriKind.Absolute, out _))
                 data = "_content/" + _moduleName + "/" + data.TrimStart('/');
         }
         return LoadContentRawAsync(data, type);
