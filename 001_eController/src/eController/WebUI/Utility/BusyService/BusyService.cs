@@ -92,12 +92,14 @@ public class BusyService : IBusyService {
     /// <summary>
     /// The tuple is a copy, so it is changed and then written back; updates for removed jobs are
     /// ignored.
+    /// An update that another one overtakes in between is dropped.
     /// </summary>
     private void UpdateJob(Guid uid, double value, string status) {
-        if (_queue.TryGetValue(uid, out var job)) {
+        if (_queue.TryGetValue(uid, out var current)) {
+            var job = current;
             job.Item3 = status;
             job.Item1 = value;
-            _ = _queue.TryUpdate(uid, job, _queue[uid]);
+            _ = _queue.TryUpdate(uid, job, current);
             OnQueueCollectionChanged?.Invoke(uid);
         }
     }
