@@ -51,11 +51,12 @@ internal class Debouncer(TimeSpan timeout, Func<Task> onTimeout)
             {
                 // Run never extends a pending deadline; it only starts a timer when none is
                 // active.
-                if (_runner != null)
+                // A cancelled runner that still sleeps picks up the new deadline.
+                if (_runner != null && _earliestTrigger != null)
                     return;
 
                 _earliestTrigger = DateTime.Now + realTimeout;
-                _runner = Task.Run(Runner);
+                _runner ??= Task.Run(Runner);
             }
         }
 
