@@ -48,7 +48,11 @@ public abstract class FrameworkComponent<T> : DynamicComponentBase, IDisposable 
         _debouncer = new(() => new(_defaultRenderDelay, _DelayedRender_Elapsed));
     }
 
-    protected void DebouncedRender(TimeSpan? timeout = null) => _debouncer.Value.Run(timeout ?? _defaultRenderDelay).Preserve();
+    protected void DebouncedRender(TimeSpan? timeout = null) {
+        // Renders in between are skipped until the delayed render.
+        _shouldRender = false;
+        _debouncer.Value.Run(timeout ?? _defaultRenderDelay).Preserve();
+    }
 
     /// <summary>
     /// Checks disposal again because the delay can elapse after Dispose.
