@@ -19,7 +19,7 @@ internal static class TypeExtensions
     /// types or null for reference types.
     /// </returns>
     public static object? GetDefaultValue(this Type type) =>
-        type.IsValueType ? (global::System.Activator.CreateInstance(type)) : (null);
+        type.IsValueType ? Activator.CreateInstance(type) : null;
 
     /// <summary>
     /// Determines whether the specified <see cref="Type"/> is a numeric type, such as integer, decimal, or floating-point.

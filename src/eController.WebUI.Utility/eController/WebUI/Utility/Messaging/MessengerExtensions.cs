@@ -1,5 +1,3 @@
-using global::eMessenger;
-
 using Microsoft.Extensions.DependencyInjection;
 
 namespace eController.WebUI.Utility.Messaging;

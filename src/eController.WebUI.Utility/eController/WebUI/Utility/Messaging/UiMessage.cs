@@ -29,7 +29,7 @@ public record UiMessage {
     public UiMessage WithMessage(string message) => this with { Message = message };
     public UiMessage ShowInDialogBox(bool inDialogBox = true) => this with { InDialogBox = inDialogBox };
     public UiMessage RaisedIn(string source) => this with { Source = source };
-    public UiMessage RaisedIn(object obj) => this with { Source = obj?.GetType().Name ?? null };
+    public UiMessage RaisedIn(object obj) => this with { Source = obj?.GetType().Name };
     public UiMessage RaisedAt(DateTime eventTime) => this with { EventTime = eventTime };
     public UiMessage Raised(string source, DateTime eventTime) => this with { Source = source, EventTime = eventTime };
 

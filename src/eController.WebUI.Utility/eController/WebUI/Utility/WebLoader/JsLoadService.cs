@@ -90,8 +90,8 @@ internal class JsLoadService<TMarker>(ILogger<JsLoadService<TMarker>> logger, IJ
         cts.CancelAfter(TimeSpan.FromSeconds(15));
         try
         {
-            // Should not load twice, and the script is injected into DOM tree anyways; so obmit the returned boolean
-            var success = await js.InvokeAsync<bool>("loadContent", cts.Token, [data, (int)type]);
+            // Should not load twice, and the script is injected into DOM tree anyways; so omit the returned boolean
+            await js.InvokeAsync<bool>("loadContent", cts.Token, [data, (int)type]);
         }
         catch (OperationCanceledException)
         {

@@ -188,9 +188,7 @@ public static class JsLoadServiceExtensions
         // The page must define a global runJsCode function. Unlike content loading, there is no
         // timeout, so this waits as long as the script does. The result arrives untyped, and
         // callers must convert it.
-        var result = await js.InvokeAsync<object?>("runJsCode", [code]);
-
-        return result;
+        return await js.InvokeAsync<object?>("runJsCode", [code]);
     }
 
     #endregion // JS Runtime helper
