@@ -6,10 +6,6 @@ namespace eController.WebUI.PlugIn
 {
     public abstract class ServerExtensionService
     {
-        protected ServerExtensionService()
-        {
-        }
-
         /// <summary>
         /// Both hooks default to no-ops, so modules override only what they need.
         /// </summary>

@@ -4,13 +4,11 @@ namespace eController.WebUI.Utility.BusyService;
 
 sealed class BusyObject(BusyService busyService, Guid uid, Action<double, string> statusHandler) : IBusyObject {
 
-    private BusyService _busyService = busyService;
-
     public Guid Uid { get; } = uid;
     public Action<double, string> StatusHandler { get; } = statusHandler;
 
     public void Dispose() {
-        _busyService.DequeueJob(Uid);
+        busyService.DequeueJob(Uid);
     }
 }
 
@@ -58,11 +56,11 @@ public class BusyService : IBusyService {
         // Yields first, so the caller gets a Task back before the job is queued.
         await Task.Yield();
 
-        IBusyObject? job = AddJob(IndeterminateValue, title);
+        var job = AddJob(IndeterminateValue, title);
         try {
             await task.Invoke(job);
         } finally {
-            job?.Dispose();
+            job.Dispose();
         }
     }
 
@@ -71,10 +69,8 @@ public class BusyService : IBusyService {
     /// no harm.
     /// </summary>
     public void DequeueJob(Guid uid) {
-        if (_queue.TryGetValue(uid, out var job)) {
-            if (_queue.TryRemove(uid, out _)) {
-                OnQueueCollectionChanged?.Invoke(uid);
-            }
+        if (_queue.TryRemove(uid, out _)) {
+            OnQueueCollectionChanged?.Invoke(uid);
         }
     }
     public void DequeueJob(IBusyObject job) => DequeueJob(job.Uid);

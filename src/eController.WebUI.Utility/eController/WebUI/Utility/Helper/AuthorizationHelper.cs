@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Reflection;
 using System.Security.Claims;
 using Microsoft.AspNetCore.Authorization;
@@ -10,12 +9,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace eController.WebUI.Utility.Helper;
 
 public class AuthorizationHelper(IAuthorizationPolicyProvider authorizationPolicyProvider, IAuthorizationService authorizationService) {
-
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private IAuthorizationPolicyProvider _authorizationPolicyProvider = authorizationPolicyProvider;
-
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private IAuthorizationService _authorizationService = authorizationService;
 
     /// <summary>
     /// Reads authorize data through an internal framework type found by name, once per process. If
@@ -48,10 +41,10 @@ public class AuthorizationHelper(IAuthorizationPolicyProvider authorizationPolic
         }
 
         // Combine policies from all Authorize attributes
-        AuthorizationPolicy policy = await AuthorizationPolicy.CombineAsync(_authorizationPolicyProvider, authorizeAttributes);
+        AuthorizationPolicy policy = await AuthorizationPolicy.CombineAsync(authorizationPolicyProvider, authorizeAttributes);
 
         // Check if the user satisfies the policy
-        AuthorizationResult result = await _authorizationService.AuthorizeAsync(user, null, policy);
+        AuthorizationResult result = await authorizationService.AuthorizeAsync(user, null, policy);
         return result.Succeeded;
     }
 }

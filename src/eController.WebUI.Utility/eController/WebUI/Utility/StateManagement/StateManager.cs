@@ -1,7 +1,5 @@
 using eController.WebUI.Utility.DynamicComponent;
 
-using System.Diagnostics;
-
 namespace eController.WebUI.Utility.StateManagement;
 
 /// <summary>
@@ -10,9 +8,6 @@ namespace eController.WebUI.Utility.StateManagement;
 /// </summary>
 public class StateManager(IServiceProvider serviceProvider) : IDisposable {
     private readonly Dictionary<Type, object> _states = new();
-
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private IServiceProvider _serviceProvider = serviceProvider;
 
     public StateManager RegisterState<T>() where T : State {
         if (_states.ContainsKey(typeof(T)))
@@ -35,14 +30,13 @@ public class StateManager(IServiceProvider serviceProvider) : IDisposable {
     }
 
     private object Register<T>() where T : State {
-        var state = _serviceProvider.Construct(typeof(T));
+        var state = serviceProvider.Construct(typeof(T));
         _states[typeof(T)] = state;
         return state;
     }
 
     public void Dispose() {
-        var obj = _states.Values.OfType<IDisposable>().ToArray();
-        foreach (IDisposable item in obj)
+        foreach (var item in _states.Values.OfType<IDisposable>().ToArray())
             item.Dispose();
     }
 }
